@@ -14,13 +14,13 @@ public static class Levels {
 		Application.AddLevel("LoadingScreen", Loading);
 		foreach(string war in wars)
 			Application.AddLevel(war, () => War(war));
-		Prefab("WannabePosition", null).AddComponent<WannabePositionKillSelf>();
-		Prefab("Bonus Health", "Bonus");
-		Prefab("Bonus Speed", "Bonus");
+		Prefab("WannabePosition", null, 0).AddComponent<WannabePositionKillSelf>();
+		Prefab("Bonus Health", "Bonus", 0.4f);
+		Prefab("Bonus Speed", "Bonus", 0.4f);
 	}
 
-	static GameObject Prefab(string name, string tag){
-		GameObject prefab = Make(name, 0, 0, null, tag, 0.4f);
+	static GameObject Prefab(string name, string tag, float radius){
+		GameObject prefab = Make(name, 0, 0, null, tag, radius);
 		Resources.Add(name, prefab);
 		return prefab;
 	}

@@ -46,8 +46,8 @@ public class WarTests : Play {
 		Host.Click("Unit1");
 		Host.Click("Unit2");
 		Host.Step();
-		Assert.False(Get<Control>("Unit1").selected);
-		Assert.True(Host.Find("Unit2").transform.childCount == 2 && Shown("Toggle"));
+		Assert.False(Get<Control>("Unit1").toggle.activeSelf);
+		Assert.True(Get<Control>("Unit2").toggle.activeSelf);
 		Host.Click(new Vector2(2, -4));
 		Assert.Equal(new Vector2(2, -4), Get<Control>("Unit2").positionWannabe);
 		Host.Step();
@@ -145,7 +145,7 @@ public class WarTests : Play {
 		Get<Control>("Unit1").health = Get<AI>("Enemy1").health = 80;
 		Put("Enemy1", 0.5f, 0);
 		Assert.True(Get<AI>("Enemy1").inPrison);
-		Assert.Equal(new Vector3(-5.2f, -8, 0), (Vector3)(Vector2)Host.Find("Enemy1").transform.position);
+		Assert.Equal(new Vector2(-5.2f, -8), (Vector2)Host.Find("Enemy1").transform.position);
 		Assert.Equal(-8, Host.Find("Unit1").transform.position.y);
 		Put("Unit2", 0, 0);
 		Put("Enemy2", 5, 0);
