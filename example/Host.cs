@@ -14,8 +14,9 @@ public static class Host {
 
 	static void Main(){
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		output = Console.Out;
 		Boot();
-		Run(Console.In, Console.Out);
+		Run(Console.In);
 	}
 
 	public static void Boot(){
@@ -61,8 +62,7 @@ public static class Host {
 		return Loop.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
 	}
 
-	public static void Run(TextReader input, TextWriter output){
-		Host.output = output;
+	static void Run(TextReader input){
 		string line;
 		while(!Application.hasQuit && (line = input.ReadLine()) != null){
 			string[] words = line.Trim().Split(' ', 2);
