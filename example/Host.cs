@@ -65,19 +65,20 @@ public static class Host {
 	static void Run(TextReader input){
 		string line;
 		while(!Application.hasQuit && (line = input.ReadLine()) != null){
-			string[] words = line.Trim().Split(' ', 2);
+			string command = line.Trim();
+			string[] words = command.Split(' ', 2);
 			string rest = words.Length > 1 ? words[1].Trim() : "";
 			string[] xy = rest.Split(' ');
 			float x, y;
 			if(words[0] == "click" && xy.Length == 2 && float.TryParse(xy[0], out x) && float.TryParse(xy[1], out y))
 				Click(new Vector2(x, y));
-			else if(words[0] == "click" && Find(rest) != null)
-				Click(rest);
-			else if(line.Trim() == "key escape")
+			else if(words[0] == "click" && Find(rest) is GameObject target)
+				Click(target.transform.position);
+			else if(command == "key escape")
 				Escape();
 			else if(words[0] == "wait" && float.TryParse(rest, out x))
 				Wait(x);
-			else if(line.Trim() == "show")
+			else if(command == "show")
 				output.Write(Show());
 			else
 				output.WriteLine("? " + line + " (commands: click NAME, click X Y, key escape, wait SECONDS, show; names: the active objects)");
@@ -92,17 +93,16 @@ public static class Host {
 		foreach(GameObject o in Loop.objects.Where(o => o.activeInHierarchy)){
 			Vector3 p = o.transform.position;
 			screen.AppendFormat("  {0} at ({1:0.##}, {2:0.##})", o.name, p.x, p.y);
-			TextMesh text = o.GetComponent<TextMesh>();
-			if(text != null)
+			if(o.GetComponent<TextMesh>() is TextMesh text)
 				screen.AppendFormat(" text \"{0}\" {1}", text.text, Rgba(text.color));
-			if(o.GetComponent<SpriteRenderer>() != null)
-				screen.Append(" " + Rgba(o.GetComponent<SpriteRenderer>().color));
-			if(o.GetComponent<Animator>() != null)
-				screen.Append(" AnimState " + o.GetComponent<Animator>().GetInteger("AnimState"));
-			if(o.GetComponent<Animation>() != null)
-				screen.Append(" clip " + o.GetComponent<Animation>().played);
-			if(o.GetComponent<AudioSource>() != null)
-				screen.Append(" sounds " + o.GetComponent<AudioSource>().plays);
+			if(o.GetComponent<SpriteRenderer>() is SpriteRenderer sprite)
+				screen.Append(" " + Rgba(sprite.color));
+			if(o.GetComponent<Animator>() is Animator animator)
+				screen.Append(" AnimState " + animator.GetInteger("AnimState"));
+			if(o.GetComponent<Animation>() is Animation animation)
+				screen.Append(" clip " + animation.played);
+			if(o.GetComponent<AudioSource>() is AudioSource audio)
+				screen.Append(" sounds " + audio.plays);
 			screen.Append("\n");
 		}
 		return screen.ToString();

@@ -49,8 +49,8 @@ public abstract class Play : System.IDisposable {
 	/// </summary>
 	protected static void Put(string unit, float x, float y){
 		Host.Find(unit).transform.position = new Vector2(x, y);
-		if(Get<Control>(unit) != null)
-			Get<Control>(unit).positionWannabe = new Vector2(x, y);
+		if(Get<Control>(unit) is Control control)
+			control.positionWannabe = new Vector2(x, y);
 		else
 			Get<AI>(unit).positionWannabe = new Vector2(x, y);
 		Host.Step();

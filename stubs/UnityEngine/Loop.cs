@@ -48,10 +48,11 @@ public static class Loop {
 			if(b.started)
 				Call(b, "Update", null);
 		foreach(var routine in routines.ToArray())
-			if(!routine.owner.gameObject.inScene || time >= routine.at){
+			if(!routine.owner.gameObject.inScene)
 				routines.Remove(routine);
-				if(routine.owner.gameObject.inScene)
-					Run(routine.owner, routine.body);
+			else if(time >= routine.at){
+				routines.Remove(routine);
+				Run(routine.owner, routine.body);
 			}
 		Input.Clear();
 		foreach(GameObject o in doomed){
