@@ -141,11 +141,13 @@ public class AI : MonoBehaviour {
 			// nearestDistance, the threat radius.
 			if(health > playerUnitData[i].health){
 				if(playerUnitData[i].distance < distance){
+					secondDistance = distance;
+					secondDirection = direction;
 					distance = playerUnitData[i].distance;
 					direction = playerUnitData[i].position;
 				}
 				
-				if(playerUnitData[i].distance < secondDistance && distance < secondDistance){
+				else if(playerUnitData[i].distance < secondDistance){
 					secondDistance = playerUnitData[i].distance;
 					secondDirection = playerUnitData[i].position;
 					print("second target acquired");
@@ -201,7 +203,9 @@ public class AI : MonoBehaviour {
 		// attack.
 		if(distance < nearestDistance){
 		// Random.Range accepts reversed bounds and returns a value between 0 and 1; about 70% go
-		// to the main target.
+		// to the main target, and so do the rest when there is no second weaker unit.
+		if(secondDistance == 1000)
+			secondDirection = direction;
 		float randomTarget = Random.Range(1f,0f);
 			
 			if(randomTarget > 0.3f){

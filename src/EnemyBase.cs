@@ -3,6 +3,7 @@ using UnityEngine;
 public class EnemyBase : MonoBehaviour {
 
 	public bool empty;
+	private int inside;
 	private Game game;
 	
 	// Use this for initialization
@@ -17,7 +18,7 @@ public class EnemyBase : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// empty turns true when any one enemy leaves, even if others are still inside.
+	/// empty turns true when the last enemy inside leaves.
 	/// </summary>
 	void OnTriggerStay2D(Collider2D collider){
 		if(collider.gameObject.tag == "Enemy"){
@@ -27,13 +28,16 @@ public class EnemyBase : MonoBehaviour {
 	
 	void OnTriggerExit2D(Collider2D collider){
 		if(collider.gameObject.tag == "Enemy"){
-			empty = true;
+			inside--;
+			empty = inside == 0;
 		}
 	}
 	
 	void OnTriggerEnter2D(Collider2D collider){
 		// Entering an empty enemy base wins; entering an occupied one does nothing, even after it
 		// empties.
+		if(collider.gameObject.tag == "Enemy")
+			inside++;
 		if(collider.gameObject.tag == "PlayerUnit" && empty == true){
 			game.Win();
 		}

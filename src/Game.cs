@@ -32,7 +32,7 @@ public class Game : MonoBehaviour {
 		if(time <= 0)
 			Lose();
 		
-		if(Input.GetKeyDown(KeyCode.Escape)){
+		if(Input.GetKeyDown(KeyCode.Escape) && !isPausing){
 			Pause();
 		}
 	}
@@ -59,6 +59,8 @@ public class Game : MonoBehaviour {
 	
 	public void Resume(){
 		pause.SetActive(false);
+		if(win.activeSelf || lose.activeSelf)
+			return;
 		Time.timeScale = 1;
 		isPausing = false;
 	}

@@ -12,10 +12,10 @@ public class MainMenuButton : MonoBehaviour {
 		spriteRenderer = GetComponent<SpriteRenderer>();
 		mainMenuEvent = GameObject.FindGameObjectWithTag("MainMenuEvent").GetComponent<MainMenuEvent>();
 		int progressLevel = PlayerPrefs.GetInt("Progress");
-		// Continue is enabled only past level 1; at level 1 it is greyed but stays in the scene.
+		// Continue is enabled only past level 1; at level 1 or with no save it is greyed but stays in the scene.
 		if(progressLevel > 1 && continueButton == true)
 			canContinue = true;
-		else if(progressLevel == 1 && continueButton == true){
+		else if(progressLevel <= 1 && continueButton == true){
 			spriteRenderer.color = Color.gray;
 			}
 	}

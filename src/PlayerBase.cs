@@ -4,6 +4,7 @@ public class PlayerBase : MonoBehaviour {
 
 	private Game game;
 	public bool empty;
+	private int inside;
 
 	// Use this for initialization
 	void Start () {
@@ -26,7 +27,8 @@ public class PlayerBase : MonoBehaviour {
 
 	void OnTriggerExit2D(Collider2D collider){
 		if (collider.gameObject.tag == "PlayerUnit"){
-			empty = true;
+			inside--;
+			empty = inside == 0;
 		}
 	}
 	
@@ -34,6 +36,8 @@ public class PlayerBase : MonoBehaviour {
 	/// An enemy entering the base loses the game only when no player unit is present.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D collider){
+		if (collider.gameObject.tag == "PlayerUnit")
+			inside++;
 		if (collider.gameObject.tag == "Enemy" && empty){
 			game.Lose();
 		}

@@ -6,6 +6,8 @@ public class WarTests : Play {
 	[Fact]
 	public void BattleIsFrozenUntilReadyGoThenTheClockRunsOutToALoss(){
 		Load(Levels.wars[0]);
+		Host.Escape();
+		Assert.False(Shown("Resume"));
 		string clock = Get<TextMesh>("Time").text;
 		Host.Click("Unit1");
 		Host.Click(new Vector2(-1, -4));
@@ -35,6 +37,7 @@ public class WarTests : Play {
 		Host.Click("Restart");
 		Assert.Equal(Levels.wars[0], Application.loadedLevelName);
 		Assert.NotSame(game, Host.Find("Game"));
+		Host.Wait(2.1f);
 		Host.Escape();
 		Host.Click("Exit");
 		Assert.Equal("Map", Application.loadedLevelName);
@@ -120,13 +123,13 @@ public class WarTests : Play {
 		Host.Find("EnemyPrison").GetComponent<Prison>().JailBlockCoordinate(Get<Control>("Unit2"));
 		Put("Enemy1", 2.8f, 5);
 		Target(enemy, 2.8f, 8);
+		Get<Control>("Unit1").health = 200;
 		Random.InitState(0);
 		enemy.GroundCheck();
-		Assert.Equal(new Vector2(0, 0), enemy.positionWannabe);
+		Assert.Equal(new Vector2(2.8f, 8), enemy.positionWannabe);
 		Put("Unit1", -8, 8);
 		Put("Unit3", -7, 8);
 		Put("Unit2", -6, 8);
-		Get<Control>("Unit1").health = 200;
 		Put("Enemy1", 0, -4);
 		Target(enemy, 0, -8);
 	}
@@ -184,6 +187,9 @@ public class WarTests : Play {
 		Put("Unit1", 0, 4);
 		Put("Unit1", 0, 7);
 		Assert.True(Shown("Finish"));
+		Host.Escape();
+		Host.Click("Resume");
+		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(2, PlayerPrefs.GetInt("Progress"));
 		PlayerPrefs.SetInt("Progress", 3);
 		Put("Unit1", 0, 4);
