@@ -25,8 +25,7 @@ public class Prison : MonoBehaviour {
 				return prisonBlock[i].gameObject.transform.position;
 			}
 		}
-		Vector3 x = new Vector3(0,0,0);
-		return x;
+		return Vector3.zero;
 	}
 
 	/// <summary>
@@ -40,7 +39,6 @@ public class Prison : MonoBehaviour {
 				return prisonBlock[i].gameObject.transform.position;
 			}
 		}
-		Vector3 x = new Vector3(0,0,0);
-		return x;
+		return Vector3.zero;
 	}
 }
