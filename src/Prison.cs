@@ -17,11 +17,11 @@ public class Prison : MonoBehaviour {
 	/// Reserves the first free block for the captured unit and returns its position. When every
 	/// block is taken it returns the origin and stores nothing.
 	/// </summary>
-	public Vector3 JailBlockCoordinate(Control o){
+	public Vector3 JailBlockCoordinate(Control prisoner){
 		for(int i=0;i<prisonBlock.Length;i++){
 			if(prisonBlock[i].reserved==false){
 				prisonBlock[i].reserved = true;
-				prisonBlock[i].playerUnit = o;
+				prisonBlock[i].playerUnit = prisoner;
 				return prisonBlock[i].gameObject.transform.position;
 			}
 		}
@@ -31,11 +31,11 @@ public class Prison : MonoBehaviour {
 	/// <summary>
 	/// Same as the Control overload, but records an enemy unit.
 	/// </summary>
-	public Vector3 JailBlockCoordinate(AI o){
+	public Vector3 JailBlockCoordinate(AI prisoner){
 		for(int i=0;i<prisonBlock.Length;i++){
 			if(prisonBlock[i].reserved==false){
 				prisonBlock[i].reserved = true;
-				prisonBlock[i].enemyUnit = o;
+				prisonBlock[i].enemyUnit = prisoner;
 				return prisonBlock[i].gameObject.transform.position;
 			}
 		}

@@ -3,7 +3,7 @@ using UnityEngine;
 public class PrisonBlock : MonoBehaviour {
 
 	public bool reserved;
-	private Prison playerPrison;
+	private Prison prison;
 	public Control playerUnit;
 	public AI enemyUnit;
 
@@ -12,7 +12,7 @@ public class PrisonBlock : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		playerPrison = GetComponentInParent<Prison>();
+		prison = GetComponentInParent<Prison>();
 		playerBase = GameObject.FindGameObjectWithTag("PlayerBase");
 		enemyBase = GameObject.FindGameObjectWithTag("EnemyBase");
 	}
@@ -28,16 +28,16 @@ public class PrisonBlock : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D collider){
 		if (collider.gameObject.tag == "PlayerUnit"){
-			Control col = collider.GetComponent<Control>();
-			if(playerUnit != null && enemyUnit == null && !col.inPrison){
-				ReleasePlayerUnit(col);
+			Control rescuer = collider.GetComponent<Control>();
+			if(playerUnit != null && enemyUnit == null && !rescuer.inPrison){
+				ReleasePlayerUnit(rescuer);
 			}
 		}
 		if(collider.gameObject.tag == "Enemy"){
-			AI Ai = collider.GetComponent<AI>();
+			AI rescuer = collider.GetComponent<AI>();
 			// Mirror rule for enemies: only a free enemy can release an enemy prisoner.
-			if(playerUnit == null && enemyUnit != null && !Ai.inPrison){
-				ReleaseEnemyUnit(Ai);
+			if(playerUnit == null && enemyUnit != null && !rescuer.inPrison){
+				ReleaseEnemyUnit(rescuer);
 			}
 		}
 	}
@@ -46,28 +46,28 @@ public class PrisonBlock : MonoBehaviour {
 	/// The prisoner and the rescuer are both sent to the player base, and the block is cleared so
 	/// JailBlockCoordinate can reuse it.
 	/// </summary>
-	public void ReleasePlayerUnit(Control o){
+	public void ReleasePlayerUnit(Control rescuer){
 		playerUnit.inPrison = false;
 		playerUnit.gameObject.transform.position = playerBase.transform.position;
 		playerUnit.positionWannabe = playerBase.transform.position;
 		playerUnit = null;
 		reserved = false;
-		o.transform.position = playerBase.transform.position;
-		o.positionWannabe = playerBase.transform.position;
+		rescuer.transform.position = playerBase.transform.position;
+		rescuer.positionWannabe = playerBase.transform.position;
 	}
 
 	/// <summary>
 	/// The prisoner and the rescuer are both sent to the enemy base, and the block is freed for
 	/// reuse.
 	/// </summary>
-	public void ReleaseEnemyUnit(AI o){
+	public void ReleaseEnemyUnit(AI rescuer){
 		print("relese!");
 		enemyUnit.inPrison = false;
 		enemyUnit.gameObject.transform.position = enemyBase.transform.position;
 		enemyUnit.positionWannabe = enemyBase.transform.position;
 		enemyUnit = null;
 		reserved = false;
-		o.transform.position = enemyBase.transform.position;
-		o.positionWannabe = enemyBase.transform.position;
+		rescuer.transform.position = enemyBase.transform.position;
+		rescuer.positionWannabe = enemyBase.transform.position;
 	}
 }
