@@ -114,9 +114,9 @@ public class AI : MonoBehaviour {
 			}
 		}
 		
-		foreach(GameObject Bonus in bonuses){
-			float dist = Vector2.Distance(this.gameObject.transform.position, Bonus.transform.position);
-			bonusesData.Add(new Bonus(Bonus.name, dist, new Vector2(Bonus.transform.position.x, Bonus.transform.position.y)));
+		foreach(GameObject bonus in bonuses){
+			float dist = Vector2.Distance(this.gameObject.transform.position, bonus.transform.position);
+			bonusesData.Add(new Bonus(bonus.name, dist, new Vector2(bonus.transform.position.x, bonus.transform.position.y)));
 		}
 		
 		if(defenceUnit == false)

@@ -28,8 +28,7 @@ public class AICenter : MonoBehaviour {
 	}
 	
 	void Managing(){
-		int ai;
-		ai = 0;
+		int ai = 0;
 		
 		foreach(GameObject enemy in enemies){
 			AI EnemyScript = enemy.GetComponent<AI>();
